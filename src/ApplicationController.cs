@@ -1,0 +1,22 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+public class ApplicationController : MonoBehaviour {
+	public KeyCode ApplicationExitKey;
+	public KeyCode ApplicationResetKey;
+	
+	private string loadedScene;
+	
+	private void OnEnable () {
+		loadedScene = SceneManager.GetActiveScene().name;
+	}
+	
+	private void FixedUpdate () {
+		// Reset is checked first, so pressing both keys in one step reloads rather than quits.
+		if (Input.GetKeyDown(ApplicationResetKey)) {
+			SceneManager.LoadScene(loadedScene);
+		}
+		else if (Input.GetKeyDown(ApplicationExitKey)) {
+			Application.Quit();
+		}
+	}
+}

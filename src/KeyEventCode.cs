@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class KeyEventCode : MonoBehaviour
+{
+    public KeyCode myKey;
+    /// <summary>
+    /// The empty delegate lets KeyEvent be raised with no subscribers and no null check.
+    /// </summary>
+    public event SimpleEvent KeyEvent = delegate { };
+
+    public delegate void SimpleEvent();
+
+    public void FixedUpdate()
+    {
+        // GetKeyDown is polled in FixedUpdate, so a press landing between physics steps can be
+        // missed or seen twice.
+        if (Input.GetKeyDown(myKey))
+        {
+            KeyEvent();
+        }
+    }
+}
