@@ -28,9 +28,9 @@ public class ObjectPooler : MonoBehaviour
         //search pool for inactive object
         for(int i = 0; i < PooledObjects.Count; i++)
         {
-            // Only indexes below the prefab count are drawn, so objects added when the pool grew
-            // are never handed back out.
-            int index = Random.Range(0, PooledObjectPrefabs.Count);
+            // Indexes are drawn over the whole pool, so objects added when the pool grew are
+            // handed back out too.
+            int index = Random.Range(0, PooledObjects.Count);
             if(!PooledObjects[index].activeInHierarchy)
             {
                 return PooledObjects[index];

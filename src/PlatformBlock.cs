@@ -6,10 +6,10 @@ public class PlatformBlock : MonoBehaviour
     public Vector3 targetPos;
     bool canMove;
 
-    private void Start()
+    private void Awake()
     {
         // Starts at its own position so the block stays still until MovePlatforms shifts
-        // targetPos.
+        // targetPos; Awake runs inside Instantiate, before the move that spawned it.
         targetPos = transform.position;
         canMove = true;
     }

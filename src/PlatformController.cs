@@ -55,7 +55,7 @@ public class PlatformController : MonoBehaviour
         // no safe result is possible.
         int HazardChoice = Random.Range(HazardChance, 100);
         // Stops two unavoidable hazards in a row by forcing the next result into the safe band.
-        if (LastHazardWasUnavoidable == true && HazardChoice > 80)
+        if (LastHazardWasUnavoidable == true && HazardChoice >= 80)
         {
             HazardChoice = 0;
         }
