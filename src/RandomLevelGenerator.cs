@@ -168,6 +168,7 @@ public class RandomLevelGenerator : MonoBehaviour {
 					UnityEngine.Random.Range (randomScale.min.y, randomScale.max.y),
 					UnityEngine.Random.Range (randomScale.min.z, randomScale.max.z)
 				);
+				go.transform.parent = rootGO.transform;
 			}
 		}
 	}

@@ -32,7 +32,7 @@ namespace UnityEngine
 		/// <summary>(host) Forgets every object, scene, key and setting, as a fresh start of the player.</summary>
 		public static void Reset()
 		{
-			objects.Clear();
+			foreach (GameObject g in objects.ToArray()) DestroyNow(g);
 			routines.Clear();
 			doomed.Clear();
 			scenes.Clear();
