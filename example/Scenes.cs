@@ -45,18 +45,20 @@ public static class Scenes
 		return player;
 	}
 
-	static void Common()
+	static VolumeControl Common()
 	{
 		Make("Main Camera").AddComponent<Camera>().tag = "MainCamera";
-		Make("VolumeControl").AddComponent<VolumeControl>().DefaultVolume = 50;
+		VolumeControl volume = Make("VolumeControl").AddComponent<VolumeControl>();
+		volume.DefaultVolume = 50;
 		ApplicationController application = Make("ApplicationController").AddComponent<ApplicationController>();
 		application.ApplicationExitKey = KeyCode.Escape;
 		application.ApplicationResetKey = KeyCode.R;
+		return volume;
 	}
 
 	public static void Menu()
 	{
-		Common();
+		VolumeControl volume = Common();
 		GameObject highScore = Make("HighScore");
 		highScore.AddComponent<HighScoreDisplay>().HighScoreText = highScore.AddComponent<Text>();
 
@@ -68,7 +70,7 @@ public static class Scenes
 		prefSlider.mySlider = slider;
 		prefSlider.intDisplay = Make("MusicVolumeValue", musicVolume.transform).AddComponent<Text>();
 		slider.onValueChanged += prefSlider.SetValue;
-		slider.onValueChanged += Object.FindObjectOfType<VolumeControl>().SetNewVolume;
+		slider.onValueChanged += volume.SetNewVolume;
 
 		Music("MenuMusic", "Menu Theme").gameObject.AddComponent<ObjectPermanence>().DestroyInThisScene = "Game";
 		Make("ResolutionController").AddComponent<ResolutionController>();

@@ -176,8 +176,7 @@ namespace UnityEngine
 				}
 				else if (!g.activeInHierarchy && m.isOn)
 				{
-					m.isOn = false;
-					routines.RemoveAll(r => r.owner == m);
+					Stop(m);
 				}
 			}
 			foreach (Transform child in g.transform.children.ToArray()) Refresh(child.gameObject);
@@ -219,11 +218,14 @@ namespace UnityEngine
 		static void Kill(Component c)
 		{
 			c.destroyed = true;
-			if (c is MonoBehaviour m)
-			{
-				m.isOn = false;
-				routines.RemoveAll(r => r.owner == m);
-			}
+			if (c is MonoBehaviour m) Stop(m);
+		}
+
+		// A script that is off gets no messages and its coroutines end.
+		static void Stop(MonoBehaviour m)
+		{
+			m.isOn = false;
+			routines.RemoveAll(r => r.owner == m);
 		}
 
 		// AddComponent's defaults, as Unity's serializer leaves a script's public fields.

@@ -119,16 +119,17 @@ namespace UnityEngine
 		internal static void Simulate()
 		{
 			List<Collider> colliders = Engine.Active(typeof(Collider)).ConvertAll(c => (Collider)c);
+			List<Rigidbody> owners = colliders.ConvertAll(c => c.attachedRigidbody);
 			foreach (Component c in Engine.Active(typeof(Rigidbody)))
 			{
 				Rigidbody body = (Rigidbody)c;
 				if (!body.Moves) continue;
 				body.Integrate(0.02f);
-				foreach (Collider own in colliders)
+				for (int i = 0; i < colliders.Count; i++)
 				{
-					if (own.isTrigger || own.attachedRigidbody != body) continue;
-					foreach (Collider other in colliders)
-						if (!other.isTrigger && other.attachedRigidbody != body) PushOut(body, own, other);
+					if (colliders[i].isTrigger || owners[i] != body) continue;
+					for (int j = 0; j < colliders.Count; j++)
+						if (!colliders[j].isTrigger && owners[j] != body) PushOut(body, colliders[i], colliders[j]);
 				}
 			}
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
@@ -137,7 +138,7 @@ namespace UnityEngine
 				for (int j = i + 1; j < colliders.Count; j++)
 				{
 					Collider a = colliders[i], b = colliders[j];
-					Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
+					Rigidbody ra = owners[i], rb = owners[j];
 					if (!(a.isTrigger || b.isTrigger) || ra == rb || !Overlaps(a.bounds, b.bounds)) continue;
 					(Collider, Collider) pair = a.id < b.id ? (a, b) : (b, a);
 					now.Add(pair);
