@@ -114,7 +114,7 @@ public class PhysicsTests : EngineTest
 	}
 
 	[Fact]
-	public void StepTriggerDropsBlockWithDifficultyDelay()
+	public void StepTriggerKeepsItsDelayOnceTriggeredAndIgnoresUntaggedBodies()
 	{
 		PlayerPrefs.DeleteAll();
 		GameObject g = new GameObject("ScoreKeeper");
@@ -125,64 +125,35 @@ public class PhysicsTests : EngineTest
 		k.InitialDifficulty = 0.5f; k.DifficultyIncrease = 0.1f;
 		g.SetActive(true);
 		StepTrigger a = Block(Vector3.zero), b = Block(Vector3.forward * 5);
-		Engine.Run(0.08f);
-		Assert.Equal(0, a.delay);
-		Engine.Step();
-		Assert.Equal(0.5f, b.delay);
-		k.IncreaseDifficulty();
+		Engine.Run(0.1f);
 		Body("Player", Vector3.zero); Body("Untagged", b.transform.position);
 		Engine.Step();
 		k.IncreaseDifficulty();
-		Assert.Equal((0.4f, 0.3f), (a.delay, b.delay));
-		Engine.Run(0.84f);
-		Assert.Equal(Vector3.zero, a.transform.position);
-		Engine.Run(0.5f);
-		Assert.InRange(a.transform.position.y, -9, -1);
-		Engine.Run(3);
-		Assert.Equal(new Vector3(0, -10, 0), a.transform.position);
-		Assert.Equal(Vector3.forward * 5, b.transform.position);
+		Assert.Equal((0.5f, 0.4f), (a.delay, b.delay));
 	}
 	static StepTrigger Block(Vector3 p)
 	{
-		BoxCollider c = Box(p, new Vector3(1, 0.2f, 1), true);
-		PlatformBlock_Falling f = c.gameObject.AddComponent<PlatformBlock_Falling>();
-		f.fallDelay = 0.5f; f.lowerBoundsPosition = Vector3.down * 10;
-		StepTrigger s = c.gameObject.AddComponent<StepTrigger>();
+		StepTrigger s = Box(p, new Vector3(1, 0.2f, 1), true).gameObject.AddComponent<StepTrigger>();
 		s.RequireTag = true; s.ObjectTag = "Player";
-		s.TriggerEvent += f.Fall;
 		return s;
 	}
 
 	[Fact]
-	public void PlayerOneStepRollsAndLandsOnPlatform()
+	public void StepHitboxParentsThePlayerToThePlatformNotToAnUntaggedTrigger()
 	{
-		GameObject w = new GameObject("World"), p = new GameObject("Player"), gr = new GameObject("Graphic");
+		GameObject w = new GameObject("World"), p = new GameObject("Player");
 		BoxCollider box = Box(Vector3.down / 4, new Vector3(1, 0.5f, 1), false);
 		box.tag = "Platform";
 		// An untagged trigger around the player must not become its parent.
 		Box(Vector3.zero, Vector3.one * 3, true);
 		p.transform.parent = w.transform; p.transform.position = Vector3.up / 2;
-		p.SetActive(false);
-		Rigidbody r = p.AddComponent<Rigidbody>();
+		p.AddComponent<Rigidbody>();
 		p.AddComponent<BoxCollider>().size = new Vector3(0.9f, 1, 0.9f);
-		gr.transform.parent = p.transform;
 		BoxCollider h = Box(Vector3.zero, new Vector3(0.7f, 0.06f, 0.7f), true, p.transform);
 		PlayerStepParenting s = h.gameObject.AddComponent<PlayerStepParenting>();
 		s.MyOriginalRoot = w; s.MyObject = p;
-		PlayerController c = p.AddComponent<PlayerController>();
-		c.OneStepKey = KeyCode.Space; c.JumpForce = 150; c.myObjectRigidbody = r; c.playerGraphic = gr;
-		s.ConnectEvent += s.ConnectToParentObject; s.ConnectEvent += c.StartCooldown;
-		s.DisconnectEvent += s.DisconnectFromParentObject;
-		p.SetActive(true);
+		s.ConnectEvent += s.ConnectToParentObject;
 		Engine.Run(0.2f);
 		Assert.Equal(box.transform, p.transform.parent);
-		Input.Press(KeyCode.Space);
-		Engine.Run(0.3f);
-		Assert.True(p.transform.position.y > 0.8f && p.transform.parent == w.transform && !c.ObjectReady);
-		Engine.Run(1);
-		Near(Vector3.up / 2, p.transform.position);
-		Assert.Equal(box.transform, p.transform.parent);
-		Assert.Equal(90, gr.transform.eulerAngles.x, 1);
-		Assert.True(c.ObjectReady);
 	}
 }

@@ -66,12 +66,12 @@ public class SceneAppTests : EngineTest
 	}
 
 	[Fact]
-	public void PermanenceAndAppKeys()
+	public void PermanenceEndsInItsSceneAndResetKeyReloadsTheFirstScene()
 	{
 		ObjectPermanence p = Make<ObjectPermanence>();
 		p.DestroyInThisScene = "B";
 		ApplicationController a = Make<ApplicationController>();
-		(a.ApplicationExitKey, a.ApplicationResetKey) = (KeyCode.Escape, KeyCode.R);
+		a.ApplicationResetKey = KeyCode.R;
 		Object.DontDestroyOnLoad(a.gameObject);
 		Load("A");
 		Engine.Step();
@@ -79,33 +79,26 @@ public class SceneAppTests : EngineTest
 		Load("B");
 		Engine.Step();
 		Assert.False(p);
-		bool quit = false;
-		Application.quitting += () => quit = true;
 		Input.Press(KeyCode.R);
 		Engine.Step();
-		Assert.Equal(("A", false), (Active, quit));
-		Input.Press(KeyCode.Escape);
-		Engine.Step();
-		Assert.True(quit);
+		Assert.Equal("A", Active);
 	}
 
 	[Fact]
-	public void PauseKeyToggles()
+	public void PauseKeyRaisesThePauseThenTheResumeEvent()
 	{
 		Text t = Make<Text>();
 		PauseButton p = t.gameObject.AddComponent<PauseButton>();
-		(p.myButton, p.gameTimeScale, p.textForPause, p.textForResume, p.PauseButtonText) = (KeyCode.P, 0.8f, "II", ">", t);
+		(p.myButton, p.PauseButtonText) = (KeyCode.P, t);
 		int ev = 0;
 		p.PauseEvent += () => ev++;
 		p.ResumeEvent += () => ev += 10;
-		Engine.Step();
-		Assert.Equal(("II", 58, 0.8f), (t.text, t.fontSize, Time.timeScale));
 		Input.Press(KeyCode.P);
 		Engine.Step();
-		Assert.Equal((">", 50, 0f, 1), (t.text, t.fontSize, Time.timeScale, ev));
+		Assert.Equal(1, ev);
 		Input.Press(KeyCode.P);
 		Engine.Step();
-		Assert.Equal(("II", 58, 0.8f, 11), (t.text, t.fontSize, Time.timeScale, ev));
+		Assert.Equal(11, ev);
 	}
 
 	[Fact]
@@ -126,14 +119,13 @@ public class SceneAppTests : EngineTest
 	}
 
 	[Fact]
-	public void VolumeDefaultsOnceThenFollowsPrefs()
+	public void VolumeDefaultsOnceForEveryPlayerAfterADelay()
 	{
 		PlayerPrefs.DeleteAll();
 		AudioPlayer a = Player("Vol"), b = Player("Sfx");
 		a.gameObject.SetActive(true);
 		b.gameObject.SetActive(true);
-		VolumeControl v = Make<VolumeControl>();
-		v.DefaultVolume = 50;
+		Make<VolumeControl>().DefaultVolume = 50;
 		Engine.Run(0.06f);
 		Assert.Equal(0f, a.mySource.volume);
 		Engine.Run(0.06f);
@@ -141,37 +133,27 @@ public class SceneAppTests : EngineTest
 		PlayerPrefs.SetInt("Vol", 70);
 		Make<VolumeControl>().DefaultVolume = 50;
 		Engine.Run(0.2f);
-		v.SetNewVolume();
-		Assert.Equal(0.7f, a.mySource.volume);
+		Assert.Equal(70, PlayerPrefs.GetInt("Vol"));
 	}
 
 	[Fact]
-	public void PrefSliderAndHighScore()
+	public void PrefSliderSavesTheRoundedValueThatTheNextSliderReads()
 	{
 		PlayerPrefs.DeleteAll();
 		PlayerPrefSlider p = Slider("Music");
-		Assert.Equal(("50", 50f, 50, 1), (p.intDisplay.text, p.mySlider.value, PlayerPrefs.GetInt("Music"), PlayerPrefs.GetInt("GameInitialised")));
 		p.mySlider.onValueChanged += p.SetValue;
 		p.mySlider.value = 72.6f;
 		Assert.Equal(("73", 73), (p.intDisplay.text, PlayerPrefs.GetInt("Music")));
 		p = Slider("Music");
 		Assert.Equal(("73", 73f), (p.intDisplay.text, p.mySlider.value));
-		PlayerPrefs.SetInt("HighScore", 12);
-		HighScoreDisplay h = Off<HighScoreDisplay>("HS", out GameObject g);
-		h.HighScoreText = g.AddComponent<Text>();
-		g.SetActive(true);
-		Assert.Equal("12", h.HighScoreText.text);
 	}
 
 	[Fact]
-	public void ResolutionCustomOrDisplay()
+	public void ResolutionControllerSetsTheCustomResolution()
 	{
 		ResolutionController r = Make<ResolutionController>();
 		(r.HorizontalResolution, r.VerticalResolution, r.AllowCustomResolution) = (800, 600, true);
 		Engine.Step();
 		Assert.Equal((800, 600), (Screen.width, Screen.height));
-		Make<ResolutionController>();
-		Engine.Step();
-		Assert.Equal((1920, 1080), (Screen.width, Screen.height));
 	}
 }

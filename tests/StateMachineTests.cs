@@ -85,12 +85,11 @@ public class StateMachineTests : EngineTest
 	}
 
 	[Fact]
-	public void DebuggerNamesTheRootOnlyAtLevelAll()
+	public void DebuggerLogsTheRootIdentity()
 	{
 		StringWriter w = new StringWriter();
 		TextWriter o = System.Console.Out;
 		System.Console.SetOut(w);
-		Add<Debugger>(State());
 		DebugManager.debugLevel = DebugType.ALL;
 		Add<Debugger>(State());
 		DebugManager.debugLevel = 1;

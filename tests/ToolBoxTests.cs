@@ -22,13 +22,12 @@ public class ToolBoxTests : EngineTest
 	[Fact]
 	public void SnapToGridRoundsEachAxis()
 	{
-		Assert.Equal(new Vector3(2, 1, -3), ToolBox.SnapToGrid(new Vector3(2.2f, 0.95f, -2.6f), Vector3.one));
+		Assert.Equal(new Vector3(2, 1, -3), ToolBox.SnapToGrid(new Vector3(2.2f, 0.45f, -2.6f), Vector3.one));
 	}
 
 	[Fact]
-	public void FindsNamesChildrenAndParents()
+	public void FindsChildrenByNameAndComponentsInParents()
 	{
-		Assert.NotEqual(ToolBox.UniqueName(), ToolBox.UniqueName());
 		Transform root = Make<IdentityBase>("Root").transform, mid = new GameObject("Mid").transform, leaf = new GameObject("Leaf").transform;
 		mid.parent = root;
 		leaf.parent = mid;

@@ -279,8 +279,8 @@ namespace UnityEngine
 			return g;
 		}
 
-		// Copies what Unity would serialize: every field of an engine component, and a script's
-		// public fields and event handlers.
+		// Copies what Unity would serialize: every field of an engine component, with its own material and
+		// animation states, and a script's public fields and event handlers.
 		static void CopyFields(Component from, Component to, Dictionary<Object, Object> map)
 		{
 			for (Type t = from.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
@@ -292,6 +292,14 @@ namespace UnityEngine
 		static object MapValue(object value, Dictionary<Object, Object> map)
 		{
 			if (value is Object o) return map.TryGetValue(o, out Object mapped) ? mapped : o;
+			if (value is Material m) return new Material { color = m.color };
+			if (value is Dictionary<string, AnimationState> states)
+			{
+				Dictionary<string, AnimationState> copy = new Dictionary<string, AnimationState>();
+				foreach (KeyValuePair<string, AnimationState> s in states)
+					copy[s.Key] = new AnimationState { time = s.Value.time, speed = s.Value.speed, length = s.Value.length, playing = s.Value.playing };
+				return copy;
+			}
 			if (value is Delegate d)
 			{
 				Delegate result = null;
@@ -325,8 +333,7 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None, Backspace, Tab, Return, Escape, Space, UpArrow, DownArrow, RightArrow, LeftArrow,
-		A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z
+		None, Return, Escape, Space, UpArrow, M, P, R
 	}
 
 	public static class Input

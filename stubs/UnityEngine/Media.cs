@@ -140,7 +140,7 @@ namespace UnityEngine.UI
 			{
 				if (shown == value) return;
 				shown = value;
-				Debug.Log(name + ": " + value);
+				if (gameObject.activeInHierarchy) Debug.Log(name + ": " + value);
 			}
 		}
 	}

@@ -123,7 +123,7 @@ namespace UnityEngine
 		public GameObject gameObject { get { return owner; } }
 		public Transform transform { get { return owner.transform; } }
 		public string tag { get { return owner.tag; } set { owner.tag = value; } }
-		public override string name { get { return owner.name; } set { owner.name = value; } }
+		public override string name { get { return owner.name; } }
 
 		public T GetComponent<T>() where T : Component { return owner.GetComponent<T>(); }
 
@@ -228,15 +228,13 @@ namespace UnityEngine
 		}
 	}
 
-	public class YieldInstruction { }
-
-	public class WaitForSeconds : YieldInstruction
+	public class WaitForSeconds
 	{
 		internal float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
-	public class Coroutine : YieldInstruction { }
+	public class Coroutine { }
 
 	[AttributeUsage(AttributeTargets.Field)]
 	public class HideInInspector : Attribute { }

@@ -10,8 +10,8 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity, angularVelocity;
-		public float drag, angularDrag, mass = 1;
-		public bool useGravity = true, isKinematic;
+		public float drag, angularDrag;
+		public bool useGravity = true;
 		Vector3 pushed;
 		bool sleeping;
 
@@ -20,7 +20,7 @@ namespace UnityEngine
 		// Force acts over one 0.02 s step; Impulse changes the velocity at once.
 		public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
 		{
-			pushed += mode == ForceMode.Impulse ? force / mass : force * 0.02f / mass;
+			pushed += mode == ForceMode.Impulse ? force : force * 0.02f;
 		}
 
 		public void AddForce(float x, float y, float z, ForceMode mode = ForceMode.Force) { AddForce(new Vector3(x, y, z), mode); }
@@ -38,7 +38,7 @@ namespace UnityEngine
 			if (angularVelocity != Vector3.zero) rotation = Quaternion.Euler(angularVelocity * (dt * 180 / (float)Math.PI)) * rotation;
 		}
 
-		internal bool Moves { get { return !isKinematic && !sleeping; } }
+		internal bool Moves { get { return !sleeping; } }
 	}
 
 	public struct Bounds
@@ -87,10 +87,8 @@ namespace UnityEngine
 
 	public class CapsuleCollider : Collider
 	{
-		public Vector3 center;
-		public float height = 2, radius = 0.5f;
-		internal override Vector3 Center { get { return center; } }
-		internal override Vector3 Size { get { return new Vector3(radius * 2, Math.Max(height, radius * 2), radius * 2); } }
+		public float height = 2;
+		internal override Vector3 Size { get { return new Vector3(1, Math.Max(height, 1), 1); } }
 	}
 
 	public struct Ray
@@ -101,9 +99,8 @@ namespace UnityEngine
 
 	public struct RaycastHit
 	{
-		public Vector3 point, normal;
+		public Vector3 normal;
 		public float distance;
-		public Collider collider;
 	}
 
 	public static class Physics
@@ -206,7 +203,7 @@ namespace UnityEngine
 				if (near < 0 || near > far || near > maxDistance || (found && near >= hitInfo.distance)) continue;
 				Vector3 normal = Vector3.zero;
 				normal[nearAxis] = ray.direction[nearAxis] > 0 ? -1 : 1;
-				hitInfo = new RaycastHit { point = ray.origin + ray.direction * near, normal = normal, distance = near, collider = collider };
+				hitInfo = new RaycastHit { normal = normal, distance = near };
 				found = true;
 			}
 			return found;
