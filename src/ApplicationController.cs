@@ -10,8 +10,8 @@ public class ApplicationController : MonoBehaviour {
 		loadedScene = SceneManager.GetActiveScene().name;
 	}
 	
-	private void FixedUpdate () {
-		// Reset is checked first, so pressing both keys in one step reloads rather than quits.
+	private void Update () {
+		// Reset is checked first, so pressing both keys in one frame reloads rather than quits.
 		if (Input.GetKeyDown(ApplicationResetKey)) {
 			SceneManager.LoadScene(loadedScene);
 		}

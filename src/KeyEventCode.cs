@@ -10,10 +10,8 @@ public class KeyEventCode : MonoBehaviour
 
     public delegate void SimpleEvent();
 
-    public void FixedUpdate()
+    public void Update()
     {
-        // GetKeyDown is polled in FixedUpdate, so a press landing between physics steps can be
-        // missed or seen twice.
         if (Input.GetKeyDown(myKey))
         {
             KeyEvent();

@@ -10,6 +10,12 @@ public class ObjectPooler : MonoBehaviour
 
     private void OnEnable()
     {
+        // The pool is kept when the pooler is enabled again, so its objects are not left behind.
+        if (PooledObjects != null)
+        {
+            return;
+        }
+
         // One instance per prefab, so the starting pool size equals the prefab list's length.
         int MaxPoolSize = PooledObjectPrefabs.Count;
 
@@ -26,11 +32,11 @@ public class ObjectPooler : MonoBehaviour
     public GameObject GetPooledObject()
     {
         //search pool for inactive object
+        int start = Random.Range(0, PooledObjects.Count);
         for(int i = 0; i < PooledObjects.Count; i++)
         {
-            // Indexes are drawn over the whole pool, so objects added when the pool grew are
-            // handed back out too.
-            int index = Random.Range(0, PooledObjects.Count);
+            // The search starts at a random index and visits each object once, the grown ones too.
+            int index = (start + i) % PooledObjects.Count;
             if(!PooledObjects[index].activeInHierarchy)
             {
                 return PooledObjects[index];

@@ -24,7 +24,6 @@ public class PauseButton : MonoBehaviour
         Time.timeScale = gameTimeScale;
         paused = false;
 
-        // Only the Start path checks for missing text; PauseToggle uses it without a check.
         if(PauseButtonText != null)
         {
             PauseButtonText.text = textForPause;
@@ -46,8 +45,11 @@ public class PauseButton : MonoBehaviour
     {
         if (paused == false)
         {
-            PauseButtonText.text = textForResume;
-            PauseButtonText.fontSize = 50;
+            if(PauseButtonText != null)
+            {
+                PauseButtonText.text = textForResume;
+                PauseButtonText.fontSize = 50;
+            }
             paused = true;
             // The event is raised before time stops, so listeners still run at normal speed.
             PauseEvent();
@@ -56,8 +58,11 @@ public class PauseButton : MonoBehaviour
 
         else if(paused == true)
         {
-            PauseButtonText.text = textForPause;
-            PauseButtonText.fontSize = 58;
+            if(PauseButtonText != null)
+            {
+                PauseButtonText.text = textForPause;
+                PauseButtonText.fontSize = 58;
+            }
             paused = false;
             ResumeEvent();
             // Resuming returns to gameTimeScale, not to whatever scale was active before the

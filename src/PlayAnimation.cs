@@ -37,6 +37,12 @@ public class PlayAnimation : StateBase {
 
 	public void FixedUpdate()
 	{
+		// With no Animation found there is nothing to watch, as Play also allows.
+		if (mainAnimation == null)
+		{
+			return;
+		}
+
 		if (forcePlay && !mainAnimation.isPlaying)
 		{
 			Play();

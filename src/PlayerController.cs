@@ -18,6 +18,8 @@ public class PlayerController : MonoBehaviour
     bool inAir;
     [HideInInspector]
     public bool dead;
+    bool OneStepPressed;
+    bool TwoStepPressed;
 
     Transform playerGraphicTransform;
 
@@ -125,23 +127,35 @@ public class PlayerController : MonoBehaviour
         }
     }
 
+    private void Update()
+    {
+        // A key press lasts one frame, so it is kept for the next fixed step; a press while time
+        // is stopped is dropped, as no step runs then.
+        if (Time.timeScale > 0)
+        {
+            OneStepPressed |= Input.GetKeyDown(OneStepKey);
+            TwoStepPressed |= Input.GetKeyDown(TwoStepKey);
+        }
+    }
+
     private void FixedUpdate()
     {
         // While a jump is in progress or the player is dead, no further step is accepted.
         if (ObjectReady == true && dead == false)
         {
-            if (Input.GetKeyDown(OneStepKey))
+            if (OneStepPressed)
             {
                 // The jump runs first, so the event fires after ObjectReady has turned false.
                 OneStep();
                 OneStepEvent();
             }
-            else if (Input.GetKeyDown(TwoStepKey))
+            else if (TwoStepPressed)
             {
                 TwoStep();
                 TwoStepEvent();
             }
         }
+        OneStepPressed = TwoStepPressed = false;
 
         // On the ground the graphic snaps to the nearest quarter turn on X, which removes drift
         // from the Slerp; 95° becomes 90°.

@@ -19,11 +19,10 @@ public class PlayerPrefSlider : MonoBehaviour
 
     public void InitialValue()
     {
-        // GameInitialised is one shared key, so only the first slider enabled on a fresh install
-        // writes its default value.
-        if (PlayerPrefs.GetInt("GameInitialised") != 1)
+        // GameInitialised is one shared key, so a slider whose own key was never written takes its
+        // default value too.
+        if (PlayerPrefs.GetInt("GameInitialised") != 1 || !PlayerPrefs.HasKey(targetPlayerPref))
         {
-            // Later sliders read their own key, and it gives 0 if it was never written.
             myPlayerPrefValue = defaultValue;
             mySlider.value = myPlayerPrefValue;
             PlayerPrefs.SetInt("GameInitialised", 1);

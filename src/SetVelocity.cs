@@ -26,6 +26,7 @@ public class SetVelocity : StateBase {
 		base.OnStateEnter(sender);
 		if (useRigidbody != null)
 		{
+			Vector3 oldVelocity = useRigidbody.velocity;
 			if(useLocalDirection)
 			{
 				// newVelocity is rotated by the body's rotation, so (0, 5, 0) means 5 along the
@@ -36,18 +37,21 @@ public class SetVelocity : StateBase {
 			{
 				useRigidbody.velocity = (newVelocity);
 			}
+			// The axes that are not set keep the body's velocity from before.
+			Vector3 velocity = useRigidbody.velocity;
 			if(!setX)
 			{
-				newVelocity.x = useRigidbody.velocity.x;
+				velocity.x = oldVelocity.x;
 			}
 			if(!setY)
 			{
-				newVelocity.y = useRigidbody.velocity.y;
+				velocity.y = oldVelocity.y;
 			}
 			if(!setZ)
 			{
-				newVelocity.z = useRigidbody.velocity.z;
+				velocity.z = oldVelocity.z;
 			}
+			useRigidbody.velocity = velocity;
 		}
 	}
 

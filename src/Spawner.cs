@@ -12,5 +12,6 @@ public class Spawner : MonoBehaviour
     public void Spawn()
     {
         Instantiate(ObjectToSpawn, SpawnLocation.position, SpawnLocation.rotation);
+        SpawnEvent();
     }
 }

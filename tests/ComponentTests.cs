@@ -41,6 +41,9 @@ public class ComponentTests : EngineTest
 		Assert.Equal((0, 0), (k, s));
 		Input.Press(KeyCode.Space); Engine.Run(0.2f);
 		Assert.Equal((1, 1), (k, s));
+		Time.timeScale = 2;
+		Input.Press(KeyCode.Space); Engine.Step();
+		Assert.Equal(2, k);
 		ge.FireActivateEvents();
 		Assert.Null(st);
 		ge.sendLocalEvents = false; ge.sendStaticEvents = true; ge.FireActivateEvents();

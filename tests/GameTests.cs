@@ -70,6 +70,10 @@ public class GameTests : EngineTest
 		Assert.True(player.ObjectReady);
 		Play("Space", "wait 1.5");
 		Assert.Equal("2", Shown("Score"));
+		// At half speed the press lands in a frame with no fixed step.
+		Time.timeScale = 0.5f;
+		Play("Space", "wait 3");
+		Assert.Equal("3", Shown("Score"));
 	}
 
 	[Fact]
@@ -119,7 +123,7 @@ public class GameTests : EngineTest
 		Play("P", "Space", "wait 1");
 		Assert.Equal(("Resume", 0f), (Shown("PauseButton"), Time.timeScale));
 		Assert.Equal("0", Shown("Score"));
-		Play("P", "Space", "wait 1.5");
+		Play("P", "wait 1.5", "Space", "wait 1.5");
 		Assert.Equal(("Pause", 1f), (Shown("PauseButton"), Time.timeScale));
 		Assert.Equal("1", Shown("Score"));
 	}

@@ -79,6 +79,7 @@ public class SceneAppTests : EngineTest
 		Load("B");
 		Engine.Step();
 		Assert.False(p);
+		Time.timeScale = 0;
 		Input.Press(KeyCode.R);
 		Engine.Step();
 		Assert.Equal("A", Active);
@@ -137,10 +138,11 @@ public class SceneAppTests : EngineTest
 	}
 
 	[Fact]
-	public void PrefSliderSavesTheRoundedValueThatTheNextSliderReads()
+	public void PrefSliderDefaultsEachNewKeyAndSavesTheRoundedValue()
 	{
 		PlayerPrefs.DeleteAll();
 		PlayerPrefSlider p = Slider("Music");
+		Assert.Equal("50", Slider("Sfx").intDisplay.text);
 		p.mySlider.onValueChanged += p.SetValue;
 		p.mySlider.value = 72.6f;
 		Assert.Equal(("73", 73), (p.intDisplay.text, PlayerPrefs.GetInt("Music")));

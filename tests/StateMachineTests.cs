@@ -104,8 +104,10 @@ public class StateMachineTests : EngineTest
 		rb.useGravity = false;
 		rb.drag = 5;
 		root.rotation = Quaternion.Euler(0, 90, 0);
+		rb.velocity = Vector3.right;
 		StateManager s = State();
-		Add<SetVelocity>(s).newVelocity = new Vector3(0, 0, 4);
+		SetVelocity v = Add<SetVelocity>(s);
+		v.newVelocity = new Vector3(0, 2, 4);
 		Impulse i = Add<Impulse>(s);
 		i.impulseDirection = new Vector3(0, 0, 5);
 		i.forceScalar = 2;
@@ -115,12 +117,13 @@ public class StateMachineTests : EngineTest
 		i.localForce = false;
 		SetPhysics p = Add<SetPhysics>(s);
 		p.rotateSpeed = 1;
-		// SetPhysics clears the drag: no loss in the step.
+		// SetPhysics clears the drag: no loss in the step. SetVelocity sets only y and keeps x and z.
 		Engine.Step();
-		Assert.Equal(new Vector3(6, 0, 3), rb.velocity);
+		Assert.Equal(new Vector3(3, 2, 3), rb.velocity);
+		Assert.Equal(new Vector3(0, 2, 4), v.newVelocity);
 		p.Move(new Vector2(0, 1));
 		Engine.Step();
 		Assert.Equal(Vector3.forward, root.forward);
-		Assert.Equal(new Vector3(6, 0, 5), rb.velocity);
+		Assert.Equal(new Vector3(3, 2, 5), rb.velocity);
 	}
 }

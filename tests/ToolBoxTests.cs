@@ -140,6 +140,6 @@ public class ToolBoxTests : EngineTest
 		p.GetPooledObject().SetActive(true);
 		GameObject grown = p.GetPooledObject();
 		grown.SetActive(false);
-		Assert.Equal(grown, p.GetPooledObject());
+		for (int i = 0; i < 5; i++) Assert.Equal(grown, p.GetPooledObject());
 	}
 }

@@ -411,6 +411,7 @@ namespace UnityEngine
 		public static void SetInt(string key, int value) { Set(key, value.ToString()); }
 		public static string GetString(string key) { return Prefs.TryGetValue(key, out string v) ? v : ""; }
 		public static void SetString(string key, string value) { Set(key, value); }
+		public static bool HasKey(string key) { return Prefs.ContainsKey(key); }
 
 		public static void DeleteAll()
 		{
