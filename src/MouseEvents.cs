@@ -6,19 +6,19 @@ public class MouseEvents : MonoBehaviour {
 	public event EventHandlers.MinimalHandler OnMouseDownEvent = () => {};
 
 	/// <summary>
-	/// Unity calls these when the pointer acts on this object's collider; each logs at verbosity 3
+	/// Unity calls these when the pointer acts on this object's collider; each logs at verbosity DebugType.ALL
 	/// before firing.
 	/// </summary>
 	void OnMouseDown () {
-		DebugManager.Log("MouseDown", this, 3);
+		DebugManager.Log("MouseDown", this, DebugType.ALL);
 		OnMouseDownEvent();
 	}
 	void OnMouseUp() {
-		DebugManager.Log("MouseUp", this, 3);
+		DebugManager.Log("MouseUp", this, DebugType.ALL);
 		OnMouseUpEvent();
 	}
 	void OnMouseDrag () {
-		DebugManager.Log("MouseDrag", this, 3);
+		DebugManager.Log("MouseDrag", this, DebugType.ALL);
 		OnMouseDragEvent();
 	}
 }
