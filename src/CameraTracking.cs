@@ -20,10 +20,9 @@ public class CameraTracking : MonoBehaviour {
 	private void FixedUpdate () {
 		
 		if (trackedObject != null) {
-			Vector3 adjust = offset;
 			// Requires a Rigidbody; velocity/5 leads the target, e.g. 10 units/s adds 2 units.
 			// followSpeed is a per-step Lerp fraction.
-			this.transform.position = Vector3.Lerp (this.transform.position, trackedObject.transform.position + adjust + trackedObject.GetComponent<Rigidbody>().velocity/5, followSpeed);
+			this.transform.position = Vector3.Lerp (this.transform.position, trackedObject.transform.position + offset + trackedObject.GetComponent<Rigidbody>().velocity/5, followSpeed);
 		}
 		else {
 			return;

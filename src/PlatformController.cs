@@ -115,7 +115,7 @@ public class PlatformController : MonoBehaviour
 
         // The new platform appears at the fixed spawn point, then every block, this one too, is
         // moved back one step.
-        GameObject newPlatformObject = Instantiate(ObjectToSpawn, SpawnLocation.position, SpawnLocation.rotation);
+        Instantiate(ObjectToSpawn, SpawnLocation.position, SpawnLocation.rotation);
 
         MovePlatforms();
 
@@ -133,7 +133,7 @@ public class PlatformController : MonoBehaviour
         // frames.
         yield return new WaitForSeconds(0.01f);
 
-        GameObject newPlatformObject = Instantiate(ObjectToSpawn, SpawnLocation.position, SpawnLocation.rotation);
+        Instantiate(ObjectToSpawn, SpawnLocation.position, SpawnLocation.rotation);
 
         MovePlatforms();
 
@@ -142,7 +142,7 @@ public class PlatformController : MonoBehaviour
         DecideObjectToSpawn();
         yield return new WaitForSeconds(0.01f);
 
-        GameObject newPlatformObject2 = Instantiate(ObjectToSpawn, SpawnLocation.position, SpawnLocation.rotation);
+        Instantiate(ObjectToSpawn, SpawnLocation.position, SpawnLocation.rotation);
 
         MovePlatforms();
     }
@@ -156,7 +156,7 @@ public class PlatformController : MonoBehaviour
         foreach (PlatformBlock block in blocks)
         {
             // Only the target moves; each block then glides there in its own LateUpdate.
-            block.GetComponent<PlatformBlock>().targetPos -= stepOffset;
+            block.targetPos -= stepOffset;
         }
 
         PlatformMoveEvent();

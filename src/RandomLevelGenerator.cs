@@ -128,7 +128,7 @@ public class RandomLevelGenerator : MonoBehaviour {
 		if (!supportTidyTileMapper && thingsToSpawn.Length > 0) {
 			rot = Quaternion.Euler (0, 0, UnityEngine.Random.Range (rotationRange.min, rotationRange.max));
 			// Picks a prefab uniformly; the int form of Random.Range excludes Length.
-			go = Instantiate (thingsToSpawn [UnityEngine.Random.Range (0, thingsToSpawn.Length)], pos, rot) as GameObject;
+			go = Instantiate (thingsToSpawn [UnityEngine.Random.Range (0, thingsToSpawn.Length)], pos, rot);
 			go.transform.parent = rootGO.transform;	
 		} else if (supportTidyTileMapper && tidyTileHelperMessageReceiver) {
 			tidyTileHelperMessageReceiver.SendMessage ("ModifyMap", pos);		
@@ -150,9 +150,7 @@ public class RandomLevelGenerator : MonoBehaviour {
 				);
 
 				// Calculate random rotation
-				Quaternion rot;
-				rot = new Quaternion();
-				rot = Quaternion.Euler(0, 0, UnityEngine.Random.Range(rotationRange.min, rotationRange.max));
+				Quaternion rot = Quaternion.Euler(0, 0, UnityEngine.Random.Range(rotationRange.min, rotationRange.max));
 
 				// Spawn a floor block
 				GameObject go = Instantiate(

@@ -78,9 +78,9 @@ public class ScoreKeeper : MonoBehaviour
         foreach (StepTrigger step in steps)
         {
             // Only steps not yet triggered take on the new difficulty.
-            if(step.GetComponent<StepTrigger>().triggered== false)
+            if(step.triggered== false)
             {
-                step.GetComponent<StepTrigger>().ResetDifficulty();
+                step.ResetDifficulty();
             }
         }
     }
