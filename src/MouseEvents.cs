@@ -6,8 +6,8 @@ public class MouseEvents : MonoBehaviour {
 	public event EventHandlers.MinimalHandler OnMouseDownEvent = () => {};
 
 	/// <summary>
-	/// Unity calls these when the pointer acts on this object's collider; each logs at verbosity DebugType.ALL
-	/// before firing.
+	/// Unity calls these when the pointer acts on this object's collider; each logs at verbosity
+	/// DebugType.ALL before firing.
 	/// </summary>
 	void OnMouseDown () {
 		DebugManager.Log("MouseDown", this, DebugType.ALL);
